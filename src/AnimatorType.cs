@@ -1,0 +1,10 @@
+/// <summary>
+/// Animation states the player can be in.
+/// </summary>
+public enum AnimatorType
+{
+    StartPlayer,
+    Diving,
+    Normal,
+    SpeedUp
+}
