@@ -12,5 +12,9 @@ public enum CallBackType
     PayItem,
     VedioFailure,
     VedioNoLoaded,
-    None
+    None,
+    OnClickVedio,
+    OnClickInser,
+    OnShare,
+    Translate
 }

@@ -389,15 +389,7 @@ public class CreatePosition : MonoBehaviour
 /// <summary>
 /// 路障对象
 /// </summary>
-public class PropClass
+public partial class PropClass
 {
-    public Vector3 PropPosition;//路障的位置
-    public float PropOffset;//路障偏移的大小
-
     public PropClass() { }
-    public PropClass(Vector3 propposition, float propoffset)
-    {
-        this.PropPosition = propposition;
-        this.PropOffset = propoffset;
-    }
 }

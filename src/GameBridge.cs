@@ -1,14 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-public enum CallBackType
-{
-    OnClickVedio,
-    OnClickInser,
-    PayItem,
-    OnShare,
-    Translate,
-    None,
-}
 public class GameBridge : MonoBehaviour
 {
     private static GameBridge instance;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-public class PropClass
+public partial class PropClass
 {
     public PropClass(Vector3 propPosition, float propOffset)
     {
