@@ -527,6 +527,7 @@ public class Follower : MonoBehaviour
         }
         else if ((int)(transform.position.z / 1500) > 1)
         {
+            NumD = 1;
             for (int i = 0; i < (int)(transform.position.z / 1500) - 1; i++)
             {
                 NumD += (i + 2) / 1.5f;

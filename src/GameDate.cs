@@ -144,7 +144,7 @@ public class GameDate : MonoBehaviour
         {
             return y.Total.position.z.CompareTo(x.Total.position.z);
         });
-        Vecter3Position.Instance.OBGmanager[7].GetComponent<PanelGame>().DistanceNum = (int)transform.position.z;
+        Vecter3Position.Instance.OBGmanager[7].GetComponent<PanelGame>().DistanceNum = (int)Vecter3Position.Instance.OBGmanager[0].position.z;
         for (int py = 0; py < intDistance.Count; py++)
         {
             if (intDistance[py].Name == "PlayerFlay")

@@ -40,9 +40,8 @@ public class PanelWarning: MonoBehaviour
     public void BuyEvent()
     {
         Vecter3Position.Instance.OBGmanager[3].GetComponent<AudioSource>().Play();
-        // TypeNum is never assigned here, so it stays 0 unless set elsewhere, and the shop branch
-        // below does not run on its own.
-        if (TypeNum==1)
+        // WarningNum 1 (the gold warning) sends the player to the shop.
+        if (WarningNum==1)
         {
             // Opens the shop view and hides the skin view on panel 5, then closes this warning.
             Vecter3Position.Instance.OBGmanager[5].transform.Find("SpriteShop/SpriteShopShow").gameObject.SetActive(true);

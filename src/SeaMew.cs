@@ -81,8 +81,12 @@ public class SeaMew : MonoBehaviour
                 else
                 {
                     // A fragment is stored with SetSkinDate at once, and skin grid 3 is refreshed
-                    // to show it.
+                    // to show it; the tenth fragment makes the skin owned (100).
                     GameDate.Instance.intDateSkin4++;
+                    if (GameDate.Instance.intDateSkin4 >= 10)
+                    {
+                        GameDate.Instance.intDateSkin4 = 100;
+                    }
                     GameDate.Instance.SetSkinDate();
                     Vecter3Position.Instance.OBGmanager[5].transform.Find("SpriteGiftBag").gameObject.SetActive(true);
                     Vecter3Position.Instance.OBGmanager[5].transform.Find("SpriteGiftBag/SpriteDebris").gameObject.SetActive(true);

@@ -99,9 +99,8 @@ public class StartPanel : MonoBehaviour {
 
 		PlayerRotateEvent ();
 
-		// Hides the function badge when diamonds are at or below any one cost, even if another
-		// cost is affordable.
-		if (int.Parse (DiamondText.text) <= GameDate.Instance.UpSpeed * GameDate.Instance.UpSpeed * 100 || int.Parse (DiamondText.text) <= GameDate.Instance.UpSpeedUp * GameDate.Instance.UpSpeedUp * 100 || int.Parse (DiamondText.text) <= GameDate.Instance.UpScore * GameDate.Instance.UpScore * 100) {
+		// Hides the function badge only when diamonds are at or below every cost.
+		if (int.Parse (DiamondText.text) <= GameDate.Instance.UpSpeed * GameDate.Instance.UpSpeed * 100 && int.Parse (DiamondText.text) <= GameDate.Instance.UpSpeedUp * GameDate.Instance.UpSpeedUp * 100 && int.Parse (DiamondText.text) <= GameDate.Instance.UpScore * GameDate.Instance.UpScore * 100) {
 			transform.Find ("SpriteFunction/Sprite").gameObject.SetActive (false);
 		}
 	}
