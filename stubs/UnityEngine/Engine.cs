@@ -236,7 +236,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null))
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
                     {
                         continue;
                     }
