@@ -311,7 +311,7 @@ public static class Scenes
         Click(Make("ButtonClose", background.transform), functionBG.ColseEvent);
 
         Transform upgrade = Tab(start, functionBG, t, "SpriteUpGrade");
-        Transform upgradeShow = Show(start, upgrade, "SpriteUpGradeShow", false);
+        Transform upgradeShow = Show(start, upgrade, "SpriteUpGradeShow");
         for (int i = 0; i < 3; i++)
         {
             GameObject cell = Make("UpGrade" + (i + 1), upgradeShow);
@@ -322,7 +322,7 @@ public static class Scenes
         }
 
         Transform skin = Tab(start, functionBG, t, "SpriteSKin");
-        Transform skinShow = Show(start, skin, "SpriteSiknShow", false);
+        Transform skinShow = Show(start, skin, "SpriteSiknShow");
         skinShow.gameObject.AddComponent<SpriteSiknShow>();
         start.SpriteSiknShow = skinShow;
         string[] prices = { "", "", "", "", "20000", "50000", "100000", "200000" };
@@ -340,7 +340,7 @@ public static class Scenes
         }
 
         Transform shop = Tab(start, functionBG, t, "SpriteShop");
-        Transform shopShow = Show(start, shop, "SpriteShopShow", false);
+        Transform shopShow = Show(start, shop, "SpriteShopShow");
         positions.ShopList = new Transform[4];
         for (int i = 0; i < 4; i++)
         {
@@ -393,9 +393,9 @@ public static class Scenes
         return tab.transform;
     }
 
-    static Transform Show(StartPanel start, Transform tab, string name, bool active)
+    static Transform Show(StartPanel start, Transform tab, string name)
     {
-        GameObject show = Make(name, tab, active: active);
+        GameObject show = Make(name, tab, active: false);
         show.AddComponent<TweenPosition>().from = new Vector3(0, -100, 0);
         GameObject close = Make("SpriteClose", show.transform);
         Click(close, () => start.ButtonEvent(close));
