@@ -71,10 +71,10 @@ public class GameOverPanel : MonoBehaviour
     /// </summary>
     private void WatchVideoEvent()
     {
+        GameBridge.Instance.VideoType = "VideoScore";
         GameBridge.Instance.OnClickPlayVedio();
 
         GameBridge.Instance.OnClickTriggerEvent("C播放视频", string.Empty);
-        GameBridge.Instance.VideoType = "VideoScore";
     }
 
     /// <summary>

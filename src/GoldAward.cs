@@ -31,8 +31,8 @@ public class GoldAward : MonoBehaviour {
 	/// </summary>
 	public void ButtonEventVideo()
 	{
-		GameBridge.Instance.OnClickPlayVedio();
 		GameBridge.Instance.VideoType = "VideoGold";
+		GameBridge.Instance.OnClickPlayVedio();
 
 
 		System.DateTime timeDateVideo = System.DateTime.Now;

@@ -254,12 +254,11 @@ public class SpriteSiknGrid : MonoBehaviour
                         return;
                     }
 
-                    // VideoType tells the video callback which reward to grant. It is set after
-                    // the play call, so the callback has to arrive later than this line for it to
-                    // apply.
+                    // VideoType tells the video callback which reward to grant, so it is set
+                    // before the play call.
+                    GameBridge.Instance.VideoType = "VideoSikn";
                     GameBridge.Instance.OnClickPlayVedio();
                     GameBridge.Instance.OnClickTriggerEvent("C播放视频", "");
-                    GameBridge.Instance.VideoType = "VideoSikn";
 
                 }
                 break;
@@ -325,10 +324,10 @@ public class SpriteSiknGrid : MonoBehaviour
                         return;
                     }
 
-                    GameBridge.Instance.OnClickShare();
-                    // Marks that a share is pending. Only the flag is set here; the share callback
-                    // is where the unlock can happen.
+                    // Marks the share as a skin share before the request; the share callback
+                    // is where the unlock happens.
                     GameDate.Instance.shareNum = 1;
+                    GameBridge.Instance.OnClickShare();
                 }
                 break;
 

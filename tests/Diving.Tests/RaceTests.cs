@@ -308,8 +308,6 @@ public class RaceTests : GameTest
         Do("tap ButtonShare");
         Assert.Contains("log: FBShare", output.ToString());
         Assert.Equal(2, GameDate.Instance.shareNum);
-        Do("tap ButtonWatchVideo");
-        Assert.True(Shown("SpriteFinished"));
         Do("tap ButtonWatchVideo", "wait 0.5");
         Assert.Equal((10 + 2 * coins).ToString(), Text("StartPanel/LabelDiamond"));
 

@@ -56,21 +56,22 @@ public class ShopTests : GameTest
     public void SkinsUnlockByVideoByShareAndByDiamonds()
     {
         PlayerPrefs.SetInt("DiamondNum", 60000);
+        PlayerPrefs.SetString("timeGoldVideo", System.DateTime.Now.AddMinutes(-35).ToFileTime().ToString());
         Boot();
-        Do("tap SpriteSKin", "tap Sikn2", "tap Sikn2");
+        Do("tap SpriteGoldAward/ButtonVideo", "tap SpriteSKin", "tap Sikn2");
+        Assert.Equal(60480, PlayerPrefs.GetInt("DiamondNum"));
         Assert.Equal("1/2", Text("Sikn2/SpriteBuy/Label"));
         Do("tap Sikn2");
         Assert.Equal(100, GameDate.Instance.intDateSkin2);
         Assert.True(Shown("Sikn2/SpriteOwm"));
 
         Do("tap Sikn3");
-        Assert.Equal(0, GameDate.Instance.intDateSkin3);
-        Do("tap Sikn3");
         Assert.Equal(100, GameDate.Instance.intDateSkin3);
+        Assert.Equal(60480, PlayerPrefs.GetInt("DiamondNum"));
 
         Do("tap Sikn6");
         Assert.Equal(100, GameDate.Instance.intDateSkin6);
-        Assert.Equal(10000, PlayerPrefs.GetInt("DiamondNum"));
+        Assert.Equal(10480, PlayerPrefs.GetInt("DiamondNum"));
         Do("tap Sikn7");
         Assert.Equal(0, GameDate.Instance.intDateSkin7);
         Assert.True(Shown("PanelWarningGold"));

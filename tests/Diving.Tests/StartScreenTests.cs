@@ -48,15 +48,12 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void IdleGoldVideoIsRewardedOnTheTapAfterTheRequest()
+    public void IdleGoldVideoIsRewardedOnTheFirstTap()
     {
         PlayerPrefs.SetString("timeGoldVideo", MinutesAgo(35));
         Boot();
-        Do("tap SpriteGoldAward/ButtonVideo");
-        Assert.Equal(10, V.DiamondNum);
-        Assert.True(Shown("SpriteGoldAward"));
-        Do("tap SpriteGoldAward/ButtonVideo");
-        Assert.Equal(490, V.DiamondNum);
+        Do("tap SpriteGoldAward/ButtonVideo", "wait 1");
+        Assert.Equal("490", Text("StartPanel/LabelDiamond"));
         Assert.False(Shown("SpriteGoldAward"));
     }
 
