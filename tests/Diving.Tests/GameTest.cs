@@ -26,6 +26,12 @@ public abstract class GameTest : IDisposable
         File.Delete(prefs);
     }
 
+    /// <summary>A saved timestamp, in the form GoldAward stores, from some minutes ago.</summary>
+    protected static string MinutesAgo(int minutes)
+    {
+        return DateTime.Now.AddMinutes(-minutes).ToFileTime().ToString();
+    }
+
     protected static Vecter3Position V
     {
         get { return Vecter3Position.Instance; }

@@ -56,7 +56,7 @@ public class ShopTests : GameTest
     public void SkinsUnlockByVideoByShareAndByDiamonds()
     {
         PlayerPrefs.SetInt("DiamondNum", 60000);
-        PlayerPrefs.SetString("timeGoldVideo", System.DateTime.Now.AddMinutes(-35).ToFileTime().ToString());
+        PlayerPrefs.SetString("timeGoldVideo", MinutesAgo(35));
         Boot();
         Do("tap SpriteGoldAward/ButtonVideo", "tap SpriteSKin", "tap Sikn2");
         Assert.Equal(60480, PlayerPrefs.GetInt("DiamondNum"));

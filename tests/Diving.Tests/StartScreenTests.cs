@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -7,11 +6,6 @@ using Xunit;
 /// <summary>Issue 3: the boot and the start screen, driven as example/ drives them.</summary>
 public class StartScreenTests : GameTest
 {
-    static string MinutesAgo(int minutes)
-    {
-        return DateTime.Now.AddMinutes(-minutes).ToFileTime().ToString();
-    }
-
     [Fact]
     public void BootLoadsTheStartScreenWithFirstRunThenSavedRecords()
     {
