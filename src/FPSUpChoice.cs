@@ -91,12 +91,14 @@ public class FPSUpChoice : MonoBehaviour
     private void IsStandFPS()
     {
         float f=0;
+        int filled=0;
         for (int i = 0; i < fpsArray.Length; i++)
         {
             f+= fpsArray[i];
+            if (fpsArray[i] > 0) filled++;
         }
-        // Always divides by all eight slots, including slots not yet written, which hold 0.
-        float a= f/ fpsArray.Length;
+        // Divides by the slots written so far; the others still hold 0.
+        float a= f/ filled;
         // 如果平均帧数小于26帧，那么计数加一
         if (a < standardFPS)
         {

@@ -50,6 +50,7 @@ public class FishBig : MonoBehaviour
         // it.
         DestroyEvent();
         MoveEvent();
+        RotateIsblockEvent();
         RotateEvent();
     }
     private void MoveEvent()
@@ -73,10 +74,10 @@ public class FishBig : MonoBehaviour
         if (!isblock)
         {
             targetisblockAngels = Quaternion.LookRotation(targetPosition - transform.position);
-            // Turns at most 20 degrees per second toward the target, and only while no block is
-            // recorded.
-            transform.rotation = Quaternion.RotateTowards(transform.rotation, targetisblockAngels, 20 * Time.deltaTime);
         }
+        // Turns at most 20 degrees per second toward the target, or toward the escape angle while a
+        // block is recorded.
+        transform.rotation = Quaternion.RotateTowards(transform.rotation, targetisblockAngels, 20 * Time.deltaTime);
     }
 
     public void RotateIsblockEvent()

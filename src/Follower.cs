@@ -190,7 +190,7 @@ public class Follower : MonoBehaviour
             else
             {
                 // This runs every physics step while above the cap, so several IsSpeedEvent calls
-                // get queued; each just clears the boost again.
+                // get queued; each just clears the boost again, and the next pickup cancels them.
                 Invoke("IsSpeedEvent", 10);
             }
         }
@@ -295,6 +295,7 @@ public class Follower : MonoBehaviour
         if (other.transform.name == "Cube")
         {
             isSpeedUp = true;
+            CancelInvoke("IsSpeedEvent");
             AmType = AnimatorType.SpeedUp;
             AnimatorPlayerEvent();
 

@@ -103,7 +103,7 @@ public class PlayerFlay : MonoBehaviour {
 
 		transform.Translate (Vector3.forward * MoveSpeed * Time.deltaTime, Space.World);
 		// Once the first prop falls 10 units behind the player, the props are moved up ahead.
-		if (Vecter3Position.Instance.PropPosition [0].PropPosition.z <= transform.position.z - 10) {
+		if (Vecter3Position.Instance.PropPosition.Count != 0 && Vecter3Position.Instance.PropPosition [0].PropPosition.z <= transform.position.z - 10) {
 			Vecter3Position.Instance.PropEvent (transform.position);
 		}
 	}
@@ -207,11 +207,11 @@ public class PlayerFlay : MonoBehaviour {
 				Vecter3Position.Instance.Follower [5].GetComponent<Follower> ().AddScore ();
 				Vecter3Position.Instance.Follower [6].GetComponent<Follower> ().AddScore ();
 				isDead = false;
-				Vecter3Position.Instance.OBGmanager [6].GetComponent<GameOverPanel> ().InitEvent ();
 				PanelGame panelGame = Vecter3Position.Instance.OBGmanager [7].GetComponent<PanelGame> ();
 				// Integer math: with UpScore 0 a crash keeps 90 percent, so 1000 becomes 900;
 				// UpScore 5 keeps all of it.
 				panelGame.DiamondNum = panelGame.DiamondNum * (90+GameDate.Instance.UpScore*2)/100;
+				Vecter3Position.Instance.OBGmanager [6].GetComponent<GameOverPanel> ().InitEvent ();
 				if ((int)transform.position.z > Vecter3Position.Instance.DistanceNum) {
 					Vecter3Position.Instance.DistanceNum = (int)transform.position.z;
 				}

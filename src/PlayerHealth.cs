@@ -64,12 +64,11 @@ public class PlayerHealth : MonoBehaviour
                     transform.Find("qsy01RagDoll").gameObject.SetActive(true);
                     transform.Find("qsy01").gameObject.SetActive(false);
                     Vecter3Position.Instance.OBGmanager[12].gameObject.SetActive(false);
-                    // Runs before the score is scaled on the next line, so the results screen gets
-                    // the coin total from before the UpScore factor.
-                    Vecter3Position.Instance.OBGmanager[6].GetComponent<GameOverPanel>().InitEvent();
                     // Scales coins by (90 + 2·UpScore)%; with UpScore 5 it gives 100%, so 1000
                     // stays 1000. Integer division drops any fraction.
                     Vecter3Position.Instance.OBGmanager[7].GetComponent<PanelGame>().DiamondNum = Vecter3Position.Instance.OBGmanager[7].GetComponent<PanelGame>().DiamondNum * (90 + 2 * GameDate.Instance.UpScore) / 100;
+                    // Runs after the scaling, so the results screen shows the coin total that is saved.
+                    Vecter3Position.Instance.OBGmanager[6].GetComponent<GameOverPanel>().InitEvent();
                     QualitySettings.shadowDistance = 20;
                     Vecter3Position.Instance.PlayerPrefsEvent();
                     GameBridge.Instance.OnClickTriggerEvent("A游戏结束", GetComponent<PlayerFlay>().DNum.ToString());

@@ -97,6 +97,7 @@ public class SeaMew : MonoBehaviour
             else
             {
                 Vecter3Position.Instance.DiamondNum += 10;
+                Vecter3Position.Instance.OBGmanager[5].transform.Find("SpriteGiftBag/SpriteGold/Label").GetComponent<UILabel>().text = "+10";
                 Invoke("StoryEvent", 2.2f);
                 Vecter3Position.Instance.OBGmanager[5].transform.Find("SpriteGiftBag").gameObject.SetActive(true);
                 Vecter3Position.Instance.OBGmanager[5].transform.Find("SpriteGiftBag/SpriteGold").gameObject.SetActive(true);

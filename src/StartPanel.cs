@@ -412,8 +412,8 @@ public class StartPanel : MonoBehaviour {
 		        ScoreText.text = PlayerPrefs.GetInt("ScoreNum").ToString ();
 		        Vecter3Position.Instance.ScoreNum = PlayerPrefs.GetInt("ScoreNum");
 		    } else {
-		    // Without a saved score the label shows 10 but the ScoreNum field is not set.
-		    ScoreText.text = "10";
+		    // Without a saved score the label shows 0, as the unset ScoreNum field holds.
+		    ScoreText.text = "0";
 		}
 
 		if (PlayerPrefs.HasKey("DiamondNum")) {

@@ -142,7 +142,7 @@ public class Vecter3Position : MonoBehaviour
                 return PropTargetPosition[ot].PropPosition;
             }
         }
-        return PropPosition[0].PropPosition;
+        return PropPosition.Count != 0 ? PropPosition[0].PropPosition : goalposition;
     }
 
     

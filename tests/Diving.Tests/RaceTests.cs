@@ -84,6 +84,22 @@ public class RaceTests : GameTest
         Assert.All(Host.Objects.Where(o => o.activeInHierarchy && o.GetComponent<FishBig>() != null), f => Assert.True(f.transform.position.z >= diver.position.z));
     }
 
+    [Fact]
+    public void BigFishTurnsToAClearSideOfARockAhead()
+    {
+        StartRace(1);
+        Vector3 ahead = V.OBGmanager[0].position + new Vector3(100, 0, 60);
+        GameObject rock = new GameObject("Rock");
+        rock.layer = 9;
+        rock.AddComponent<BoxCollider>().size = new Vector3(20, 100, 20);
+        rock.transform.position = ahead + new Vector3(0, 0, 20);
+        Transform fish = Object.Instantiate(V.TFish[25].gameObject).transform;
+        fish.SetParent(new GameObject("2").transform);
+        fish.position = ahead + new Vector3(9, 0, 0);
+        Do("wait 0.5");
+        Assert.InRange(Quaternion.Angle(Quaternion.Euler(0, 20, 0), fish.rotation), 9, 11);
+    }
+
     /// <summary>Steps until the HUD score changes, at most the given seconds.</summary>
     static void UntilPickup(float seconds)
     {
@@ -129,7 +145,12 @@ public class RaceTests : GameTest
         int health = Health.Playerhealth;
         Do("wait 1");
         Assert.InRange(Health.Playerhealth, health - 6, health - 4);
-        RaceUntilOver();
+        int earned = 0;
+        while (Diver.isDead)
+        {
+            earned = Hud.DiamondNum;
+            Host.Step();
+        }
         Assert.True(Health.Playerhealth <= 0);
         Assert.Equal(1, V.OBGmanager[9].GetComponent<ImageEffect_GaussianBlur>().BlurSize);
         Assert.True(Shown("PanelGameOver/SpriteList"));
@@ -143,7 +164,11 @@ public class RaceTests : GameTest
         int row = GameDate.Instance.intDistance.FindIndex(p => p.Name == "PlayerFlay");
         int coins = int.Parse(Text("Rank" + (row + 1) + "/LabelGold"));
         int times = row == 0 ? 5 : row == 1 ? 3 : row == 2 ? 2 : 1;
-        Assert.Equal(coins * times * 110 / 100, Hud.DiamondNum);
+        Assert.Equal(earned * 110 / 100, coins);
+        Assert.Equal(coins * times, Hud.DiamondNum);
+        Do("tap SpriteList");
+        Assert.Equal(Hud.DiamondNum.ToString(), Text("SpriteFinished/LabelScore"));
+        Assert.Equal(10 + Hud.DiamondNum, PlayerPrefs.GetInt("DiamondNum"));
         int[] racerCoins = { V.DiamondNum1, V.DiamondNum2, V.DiamondNum3, V.DiamondNum4, V.DiamondNum5, V.DiamondNum6, V.DiamondNum7 };
         for (int i = 0; i < 7; i++)
         {
@@ -227,6 +252,10 @@ public class RaceTests : GameTest
         Host.Step();
         Assert.Equal(coins + 140, V.DiamondNum2);
         Assert.True(V.Follower[1].GetComponent<Follower>().isSpeedUp);
+        Do("wait 10.5");
+        V.Follower[1].position = Host.Objects.First(o => o.activeInHierarchy && o.name == "Cube").transform.position;
+        Do("wait 1.5");
+        Assert.True(V.Follower[1].GetComponent<Follower>().isSpeedUp);
 
         Transform wall = Host.Objects.First(o => o.activeInHierarchy && o.GetComponent<Border>() != null && o.transform.position.x > 0).transform;
         Transform swerving = V.Follower[4];
@@ -260,6 +289,7 @@ public class RaceTests : GameTest
     [Fact]
     public void CrashOnTheGroundEndsTheRaceAndOpensTheResultsLater()
     {
+        PlayerPrefs.SetString("UpGrade", "5,5,10");
         StartRace(8);
         RaceUntilOver(10);
         Assert.False(Diver.isDead);
@@ -272,6 +302,9 @@ public class RaceTests : GameTest
         Assert.False(Shown("UI Root/PanelGameOver"));
         Do("wait 0.2");
         Assert.True(Shown("PanelGameOver/SpriteList"));
+        Do("tap SpriteList");
+        Assert.Equal(Hud.DiamondNum.ToString(), Text("SpriteFinished/LabelScore"));
+        Assert.Equal(10 + Hud.DiamondNum, PlayerPrefs.GetInt("DiamondNum"));
     }
 
     [Fact]

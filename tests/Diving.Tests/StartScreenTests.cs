@@ -11,7 +11,7 @@ public class StartScreenTests : GameTest
     {
         Boot();
         Assert.Same(GameBridge.Instance.LanguageENEN, GameBridge.Instance.language);
-        Assert.Equal(new[] { "0", "10", "10" }, new[] { Text("StartPanel/LabelDistance"), Text("StartPanel/LabelScore"), Text("StartPanel/LabelDiamond") });
+        Assert.Equal(new[] { "0", "0", "10" }, new[] { Text("StartPanel/LabelDistance"), Text("StartPanel/LabelScore"), Text("StartPanel/LabelDiamond") });
         Transform playerRoot = V.OBGmanager[3];
         Assert.Equal(1, playerRoot.childCount);
         Assert.Same(playerRoot.GetChild(0), V.OBGmanager[0]);
