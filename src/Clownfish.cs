@@ -42,7 +42,7 @@ public class Clownfish : MonoBehaviour
     private void SphereDecoding()
     {
         // The radius is SkillRange, 10 units, filtered by canHitLayerMask.
-        Collider[] objs = Physics.OverlapSphere(transform.position, SkillRange, (int)canHitLayerMask);
+        Collider[] objs = Physics.OverlapSphere(transform.position, SkillRange, canHitLayerMask);
         for (int i = 0; i < objs.Length; i++)
         {
             //方向的计算  不加偏移画射线和删除时会有误差

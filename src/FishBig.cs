@@ -87,7 +87,7 @@ public class FishBig : MonoBehaviour
         ray = new Ray(DetectionPos.transform.position, DetectionPos.forward);
         // The first hit within 15 units is kept in hit1 and marks the fish as blocked; later hits
         // do not replace it.
-        if (Physics.Raycast(ray, out hit,15, (int)canHitLayerMask))
+        if (Physics.Raycast(ray, out hit,15, canHitLayerMask))
         {
             if (!isblock)
             {
@@ -101,7 +101,7 @@ public class FishBig : MonoBehaviour
             {
                 DetectionPos.transform.localRotation = Quaternion.Euler(0, -20, 0);
                 ray= new Ray(DetectionPos.transform.position, DetectionPos.forward);
-                if (!Physics.Raycast(ray, out hit, SkillRange, (int)canHitLayerMask))
+                if (!Physics.Raycast(ray, out hit, SkillRange, canHitLayerMask))
                 {
                     targetisblockAngels = Quaternion.Euler(0, -20, 0);
                 }
@@ -109,7 +109,7 @@ public class FishBig : MonoBehaviour
                 {
                     DetectionPos.transform.localRotation = Quaternion.Euler(0, 20, 0);
                     ray = new Ray(DetectionPos.transform.position, DetectionPos.forward);
-                    if (!Physics.Raycast(ray, out hit, SkillRange, (int)canHitLayerMask))
+                    if (!Physics.Raycast(ray, out hit, SkillRange, canHitLayerMask))
                     {
                         targetisblockAngels = Quaternion.Euler(0, 20, 0);
                     }
@@ -117,7 +117,7 @@ public class FishBig : MonoBehaviour
                     {
                         DetectionPos.transform.localRotation = Quaternion.Euler(20, 0, 0);
                         ray = new Ray(DetectionPos.transform.position, DetectionPos.forward);
-                        if (!Physics.Raycast(ray, out hit, SkillRange, (int)canHitLayerMask))
+                        if (!Physics.Raycast(ray, out hit, SkillRange, canHitLayerMask))
                         {
                             targetisblockAngels = Quaternion.Euler(20, 0, 0);
                         }
@@ -125,7 +125,7 @@ public class FishBig : MonoBehaviour
                         {
                             DetectionPos.transform.localRotation = Quaternion.Euler(-20, 0, 0);
                             ray = new Ray(DetectionPos.transform.position, DetectionPos.forward);
-                            if (!Physics.Raycast(ray, out hit, SkillRange, (int)canHitLayerMask))
+                            if (!Physics.Raycast(ray, out hit, SkillRange, canHitLayerMask))
                             {
                                 targetisblockAngels = Quaternion.Euler(-20, 0, 0);
                             }
@@ -138,7 +138,7 @@ public class FishBig : MonoBehaviour
 
                 DetectionPos.transform.localRotation = Quaternion.Euler(0, 20, 0);
                 ray = new Ray(DetectionPos.transform.position, DetectionPos.forward);
-                if (!Physics.Raycast(ray, out hit, SkillRange, (int)canHitLayerMask))
+                if (!Physics.Raycast(ray, out hit, SkillRange, canHitLayerMask))
                 {
                     targetisblockAngels = Quaternion.Euler(0, 20, 0);
                 }
@@ -146,7 +146,7 @@ public class FishBig : MonoBehaviour
                 {
                     DetectionPos.transform.localRotation = Quaternion.Euler(0, -20, 0);
                     ray = new Ray(DetectionPos.transform.position, DetectionPos.forward);
-                    if (!Physics.Raycast(ray, out hit, SkillRange, (int)canHitLayerMask))
+                    if (!Physics.Raycast(ray, out hit, SkillRange, canHitLayerMask))
                     {
                         targetisblockAngels = Quaternion.Euler(0, -20, 0);
                     }
@@ -154,7 +154,7 @@ public class FishBig : MonoBehaviour
                     {
                         DetectionPos.transform.localRotation = Quaternion.Euler(20, 0, 0);
                         ray = new Ray(DetectionPos.transform.position, DetectionPos.forward);
-                        if (!Physics.Raycast(ray, out hit, SkillRange, (int)canHitLayerMask))
+                        if (!Physics.Raycast(ray, out hit, SkillRange, canHitLayerMask))
                         {
                             targetisblockAngels = Quaternion.Euler(20, 0, 0);
                         }
@@ -162,7 +162,7 @@ public class FishBig : MonoBehaviour
                         {
                             DetectionPos.transform.localRotation = Quaternion.Euler(-20, 0, 0);
                             ray = new Ray(DetectionPos.transform.position, DetectionPos.forward);
-                            if (!Physics.Raycast(ray, out hit, SkillRange, (int)canHitLayerMask))
+                            if (!Physics.Raycast(ray, out hit, SkillRange, canHitLayerMask))
                             {
                                 targetisblockAngels = Quaternion.Euler(-20, 0, 0);
                             }

@@ -174,7 +174,7 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     // PlayerList is indexed by skin number minus one. Sikn1 uses index 0 and Sikn8
                     // uses index 7.
-                    GameObject ball = (GameObject)Instantiate(Vecter3Position.Instance.PlayerList[0].gameObject);
+                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[0].gameObject);
                     ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
                     ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
                     ball.name = "Player";
@@ -239,7 +239,7 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = (GameObject)Instantiate(Vecter3Position.Instance.PlayerList[1].gameObject);
+                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[1].gameObject);
                     ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
                     ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
                     ball.name = "Player";
@@ -309,7 +309,7 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = (GameObject)Instantiate(Vecter3Position.Instance.PlayerList[2].gameObject);
+                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[2].gameObject);
                     ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
                     ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
                     ball.name = "Player";
@@ -377,7 +377,7 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = (GameObject)Instantiate(Vecter3Position.Instance.PlayerList[3].gameObject);
+                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[3].gameObject);
                     ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
                     ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
                     ball.name = "Player";
@@ -440,7 +440,7 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = (GameObject)Instantiate(Vecter3Position.Instance.PlayerList[4].gameObject);
+                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[4].gameObject);
                     ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
                     ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
                     ball.name = "Player";
@@ -521,7 +521,7 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = (GameObject)Instantiate(Vecter3Position.Instance.PlayerList[5].gameObject);
+                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[5].gameObject);
                     ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
                     ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
                     ball.name = "Player";
@@ -596,7 +596,7 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = (GameObject)Instantiate(Vecter3Position.Instance.PlayerList[6].gameObject);
+                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[6].gameObject);
                     ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
                     ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
                     ball.name = "Player";
@@ -671,7 +671,7 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = (GameObject)Instantiate(Vecter3Position.Instance.PlayerList[7].gameObject);
+                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[7].gameObject);
                     ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
                     ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
                     ball.name = "Player";

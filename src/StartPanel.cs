@@ -440,35 +440,35 @@ public class StartPanel : MonoBehaviour {
 		// the lines below throw.
 		if(GameDate.Instance.intDateSkin1 == 200)
 		{
-			Obj = Instantiate (Vecter3Position.Instance.PlayerList [0].gameObject) as GameObject;
+			Obj = Instantiate (Vecter3Position.Instance.PlayerList [0].gameObject);
 		}
 		else if(GameDate.Instance.intDateSkin2 == 200)
 		{
-			Obj = Instantiate (Vecter3Position.Instance.PlayerList [1].gameObject) as GameObject;
+			Obj = Instantiate (Vecter3Position.Instance.PlayerList [1].gameObject);
 		}
 		else if(GameDate.Instance.intDateSkin3 == 200)
 		{
-			Obj = Instantiate (Vecter3Position.Instance.PlayerList [2].gameObject) as GameObject;
+			Obj = Instantiate (Vecter3Position.Instance.PlayerList [2].gameObject);
 		}
 		else if(GameDate.Instance.intDateSkin4 == 200)
 		{
-			Obj = Instantiate (Vecter3Position.Instance.PlayerList [3].gameObject) as GameObject;
+			Obj = Instantiate (Vecter3Position.Instance.PlayerList [3].gameObject);
 		}
 		else if(GameDate.Instance.intDateSkin5 == 200)
 		{
-			Obj = Instantiate (Vecter3Position.Instance.PlayerList [4].gameObject) as GameObject;
+			Obj = Instantiate (Vecter3Position.Instance.PlayerList [4].gameObject);
 		}
 		else if(GameDate.Instance.intDateSkin6 == 200)
 		{
-			Obj = Instantiate (Vecter3Position.Instance.PlayerList [5].gameObject) as GameObject;
+			Obj = Instantiate (Vecter3Position.Instance.PlayerList [5].gameObject);
 		}
 		else if(GameDate.Instance.intDateSkin7 == 200)
 		{
-			Obj = Instantiate (Vecter3Position.Instance.PlayerList [6].gameObject) as GameObject;
+			Obj = Instantiate (Vecter3Position.Instance.PlayerList [6].gameObject);
 		}
 		else if(GameDate.Instance.intDateSkin8 == 200)
 		{
-			Obj = Instantiate (Vecter3Position.Instance.PlayerList [7].gameObject) as GameObject;
+			Obj = Instantiate (Vecter3Position.Instance.PlayerList [7].gameObject);
 		}
 
 		Obj.transform.parent = Vecter3Position.Instance.OBGmanager [3];

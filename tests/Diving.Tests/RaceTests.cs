@@ -349,7 +349,7 @@ public class RaceTests : GameTest
         Do("wait 3.1", "tap SpriteList", "tap ButtonReStart", "wait 0.5");
         Assert.Equal(2, Host.Objects.Count(o => o.name == "GameManager"));
         Assert.True(Shown("ButtonStart"));
-        Assert.Equal(((int)PlayerPrefs.GetInt("DistanceNum")).ToString(), Text("StartPanel/LabelDistance"));
+        Assert.Equal(PlayerPrefs.GetInt("DistanceNum").ToString(), Text("StartPanel/LabelDistance"));
     }
 
     [Fact]
