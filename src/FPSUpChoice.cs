@@ -83,9 +83,8 @@ public class FPSUpChoice : MonoBehaviour
             i_Frames = 0;
             f_LastInterval = Time.realtimeSinceStartup;
             fpsArray[fpsIndex]=f_Fps;
-            // The index wraps over the eight slots, so the literal 8 must stay equal to
-            // fpsArrayLen.
-            fpsIndex=++fpsIndex%8;
+            // The index wraps over the eight slots.
+            fpsIndex=++fpsIndex%fpsArrayLen;
         }
     }
     private void IsStandFPS()
