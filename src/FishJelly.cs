@@ -4,9 +4,9 @@ public class FishJelly : MonoBehaviour
 {
     Vector3 targetPosition;
 
-    bool IsBool;
+    bool isHeadingRight;
 
-    Quaternion targetisblockAngels;
+    Quaternion targetAngels;
     private void Start()
     {
         // The parent's name must parse as an integer, or int.Parse throws. Under even parents the
@@ -14,12 +14,12 @@ public class FishJelly : MonoBehaviour
         if(int.Parse(transform.parent.name)%2==0)
         {
             targetPosition=transform.position+new Vector3(50,500,0);
-            IsBool=true;
+            isHeadingRight=true;
         }
         else
         {
             targetPosition=transform.position+new Vector3(-50,500,0);
-            IsBool=false;
+            isHeadingRight=false;
         }
     }
     private void Update()
@@ -33,17 +33,17 @@ public class FishJelly : MonoBehaviour
     }
     private void RotateEvent()
     {
-        if(transform.position.x<=targetPosition.x&&IsBool==true)
+        if(transform.position.x<=targetPosition.x&&isHeadingRight==true)
         {
             targetPosition+=new Vector3(50,500,0);
-            IsBool=false;
+            isHeadingRight=false;
         }
-        else if(transform.position.x>=targetPosition.x&&IsBool==false)
+        else if(transform.position.x>=targetPosition.x&&isHeadingRight==false)
         {
             targetPosition-=new Vector3(-50,500,0);
-            IsBool=true;
+            isHeadingRight=true;
         }
-            targetisblockAngels = Quaternion.LookRotation(targetPosition - transform.position);
-            transform.rotation = Quaternion.RotateTowards(transform.rotation, targetisblockAngels, 20 * Time.deltaTime);
+            targetAngels = Quaternion.LookRotation(targetPosition - transform.position);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, targetAngels, 20 * Time.deltaTime);
     }
 }

@@ -115,12 +115,11 @@ public class PlayerFlay : MonoBehaviour {
 			AmtPlayer.SetBool ("IsIdle", true);
 			break;
 		case AnimatorType.Diving:
-			int IntPosition;
-			IntPosition = Random.Range (0, 2);
-			if (IntPosition == 0) {
+			int divingNum = Random.Range (0, 2);
+			if (divingNum == 0) {
 				AmtPlayer.SetTrigger ("TriggerDiving1");
 				AmtCamera.SetTrigger ("TriggerDiving1");
-			} else if (IntPosition == 1) {
+			} else if (divingNum == 1) {
 				AmtPlayer.SetTrigger ("TriggerDiving2");
                 AmtCamera.SetTrigger ("TriggerDiving2");
             }

@@ -174,13 +174,13 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     // PlayerList is indexed by skin number minus one. Sikn1 uses index 0 and Sikn8
                     // uses index 7.
-                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[0].gameObject);
-                    ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
-                    ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
-                    ball.name = "Player";
+                    GameObject player = Instantiate(Vecter3Position.Instance.PlayerList[0].gameObject);
+                    player.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
+                    player.transform.position = new Vector3(20.0f, 151f, -0.5f);
+                    player.name = "Player";
                     // OBGmanager[0] is repointed so other code that reads the player transform
                     // uses the new instance.
-                    Vecter3Position.Instance.OBGmanager[0] = ball.transform;
+                    Vecter3Position.Instance.OBGmanager[0] = player.transform;
 
                     // The changed skin values are saved only after the scene object has been
                     // replaced.
@@ -239,11 +239,11 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[1].gameObject);
-                    ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
-                    ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
-                    ball.name = "Player";
-                    Vecter3Position.Instance.OBGmanager[0] = ball.transform;
+                    GameObject player = Instantiate(Vecter3Position.Instance.PlayerList[1].gameObject);
+                    player.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
+                    player.transform.position = new Vector3(20.0f, 151f, -0.5f);
+                    player.name = "Player";
+                    Vecter3Position.Instance.OBGmanager[0] = player.transform;
 
                     GameDate.Instance.SetSkinDate();
                 }
@@ -309,11 +309,11 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[2].gameObject);
-                    ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
-                    ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
-                    ball.name = "Player";
-                    Vecter3Position.Instance.OBGmanager[0] = ball.transform;
+                    GameObject player = Instantiate(Vecter3Position.Instance.PlayerList[2].gameObject);
+                    player.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
+                    player.transform.position = new Vector3(20.0f, 151f, -0.5f);
+                    player.name = "Player";
+                    Vecter3Position.Instance.OBGmanager[0] = player.transform;
 
                     GameDate.Instance.SetSkinDate();
                 }
@@ -377,11 +377,11 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[3].gameObject);
-                    ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
-                    ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
-                    ball.name = "Player";
-                    Vecter3Position.Instance.OBGmanager[0] = ball.transform;
+                    GameObject player = Instantiate(Vecter3Position.Instance.PlayerList[3].gameObject);
+                    player.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
+                    player.transform.position = new Vector3(20.0f, 151f, -0.5f);
+                    player.name = "Player";
+                    Vecter3Position.Instance.OBGmanager[0] = player.transform;
 
                     GameDate.Instance.SetSkinDate();
                 }
@@ -440,11 +440,11 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[4].gameObject);
-                    ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
-                    ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
-                    ball.name = "Player";
-                    Vecter3Position.Instance.OBGmanager[0] = ball.transform;
+                    GameObject player = Instantiate(Vecter3Position.Instance.PlayerList[4].gameObject);
+                    player.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
+                    player.transform.position = new Vector3(20.0f, 151f, -0.5f);
+                    player.name = "Player";
+                    Vecter3Position.Instance.OBGmanager[0] = player.transform;
 
                     GameDate.Instance.SetSkinDate();
                 }
@@ -521,11 +521,11 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[5].gameObject);
-                    ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
-                    ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
-                    ball.name = "Player";
-                    Vecter3Position.Instance.OBGmanager[0] = ball.transform;
+                    GameObject player = Instantiate(Vecter3Position.Instance.PlayerList[5].gameObject);
+                    player.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
+                    player.transform.position = new Vector3(20.0f, 151f, -0.5f);
+                    player.name = "Player";
+                    Vecter3Position.Instance.OBGmanager[0] = player.transform;
 
                     GameDate.Instance.SetSkinDate();
                 }
@@ -596,11 +596,11 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[6].gameObject);
-                    ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
-                    ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
-                    ball.name = "Player";
-                    Vecter3Position.Instance.OBGmanager[0] = ball.transform;
+                    GameObject player = Instantiate(Vecter3Position.Instance.PlayerList[6].gameObject);
+                    player.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
+                    player.transform.position = new Vector3(20.0f, 151f, -0.5f);
+                    player.name = "Player";
+                    Vecter3Position.Instance.OBGmanager[0] = player.transform;
 
                     GameDate.Instance.SetSkinDate();
                 }
@@ -671,11 +671,11 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     RestartLoad();
 
-                    GameObject ball = Instantiate(Vecter3Position.Instance.PlayerList[7].gameObject);
-                    ball.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
-                    ball.transform.position = new Vector3(20.0f, 151f, -0.5f);
-                    ball.name = "Player";
-                    Vecter3Position.Instance.OBGmanager[0] = ball.transform;
+                    GameObject player = Instantiate(Vecter3Position.Instance.PlayerList[7].gameObject);
+                    player.transform.SetParent(Vecter3Position.Instance.OBGmanager[3]);
+                    player.transform.position = new Vector3(20.0f, 151f, -0.5f);
+                    player.name = "Player";
+                    Vecter3Position.Instance.OBGmanager[0] = player.transform;
 
                     GameDate.Instance.SetSkinDate();
                 }

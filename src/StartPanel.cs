@@ -39,7 +39,7 @@ public class StartPanel : MonoBehaviour {
 
 	public bool IsRotation;
 
-	private Quaternion targetisblockAngels;
+	private Quaternion targetAngels;
 
 	void Awake()
 	{
@@ -93,9 +93,9 @@ public class StartPanel : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		VideoTimeEvnet ();
+		VideoTimeEvent ();
 
-		PrizeTimeEvnet ();
+		PrizeTimeEvent ();
 
 		PlayerRotateEvent ();
 
@@ -289,7 +289,7 @@ public class StartPanel : MonoBehaviour {
 		Seconds = 59f;
 	}
 
-	private void VideoTimeEvnet()
+	private void VideoTimeEvent()
 	{
 		if (!IsVideo) {
 
@@ -339,7 +339,7 @@ public class StartPanel : MonoBehaviour {
 		MinutesPrize = 59;
 		SecondsPrize = 59f;
 	}
-	private void PrizeTimeEvnet()
+	private void PrizeTimeEvent()
 	{
 		if (!IsPrize) {
 
@@ -483,15 +483,15 @@ public class StartPanel : MonoBehaviour {
 	private void PlayerRotateEvent()
 	{
 		if (IsRotation) {
-			targetisblockAngels = Quaternion.Euler (new Vector3 (0, 0, 0));
+			targetAngels = Quaternion.Euler (new Vector3 (0, 0, 0));
 			// Turns the qsy01 child at up to 400 degrees per second, to 0 when the panel is open
 			// and 180 when it is closed.
-			Vecter3Position.Instance.OBGmanager [0].transform.Find("qsy01").rotation = Quaternion.RotateTowards (Vecter3Position.Instance.OBGmanager [0].transform.Find("qsy01").rotation, targetisblockAngels, 400 * Time.deltaTime);
+			Vecter3Position.Instance.OBGmanager [0].transform.Find("qsy01").rotation = Quaternion.RotateTowards (Vecter3Position.Instance.OBGmanager [0].transform.Find("qsy01").rotation, targetAngels, 400 * Time.deltaTime);
 
 
 		} else {
-			targetisblockAngels = Quaternion.Euler (new Vector3 (0, 180, 0));
-			Vecter3Position.Instance.OBGmanager [0].transform.Find("qsy01").rotation = Quaternion.RotateTowards (Vecter3Position.Instance.OBGmanager [0].transform.Find("qsy01").rotation, targetisblockAngels, 400 * Time.deltaTime);
+			targetAngels = Quaternion.Euler (new Vector3 (0, 180, 0));
+			Vecter3Position.Instance.OBGmanager [0].transform.Find("qsy01").rotation = Quaternion.RotateTowards (Vecter3Position.Instance.OBGmanager [0].transform.Find("qsy01").rotation, targetAngels, 400 * Time.deltaTime);
 		}
 	}
 
