@@ -12,7 +12,7 @@ public class BGCreate : MonoBehaviour {
 	int BGPanel;
 	public int IntPosition;
 
-	int Intnum;
+	int prefabNum;
 	 int intRotate;
 
 	void Start () {
@@ -42,9 +42,9 @@ public class BGCreate : MonoBehaviour {
 		
 		// The upper bound is exclusive, so both values fall in 1 to 4 and BGPrefab needs at least
 		// four entries.
-		Intnum = Random.Range (1, 5);
+		prefabNum = Random.Range (1, 5);
 		intRotate = Random.Range (1, 5);
-		switch (Intnum) {
+		switch (prefabNum) {
 		case 1:
 			
 			BG = Instantiate (BGPrefab [0].gameObject);

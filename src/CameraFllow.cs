@@ -7,7 +7,7 @@ public class CameraFllow: MonoBehaviour
 	public float y;
 	public float z;
 
-	float floatNum;
+	float pullBack;
 	void Start(){
 		x = 0;
 		transform.position = new Vector3 (0,140.5f,2.5f);
@@ -27,20 +27,20 @@ public class CameraFllow: MonoBehaviour
 			} else if (IntNum == 3) {      
 				//3.3 -5
 
-				if (floatNum <= 3) {
-					floatNum += Time.deltaTime * 10;
+				if (pullBack <= 3) {
+					pullBack += Time.deltaTime * 10;
 				}
-				transform.position = Vecter3Position.Instance.OBGmanager [0].transform.position+new Vector3 (0,3.3f+floatNum/3,-5-(floatNum));
+				transform.position = Vecter3Position.Instance.OBGmanager [0].transform.position+new Vector3 (0,3.3f+pullBack/3,-5-(pullBack));
 					
 			} else if (IntNum == 4) {      
 				//3.3 -5
 
-				if (floatNum > 0) {
-					floatNum -= Time.deltaTime ;
+				if (pullBack > 0) {
+					pullBack -= Time.deltaTime ;
 				}else{
 					IntNum = 1;
 				}
-				transform.position = Vecter3Position.Instance.OBGmanager [0].transform.position+new Vector3 (0,3.3f+floatNum/2,-5-(floatNum));
+				transform.position = Vecter3Position.Instance.OBGmanager [0].transform.position+new Vector3 (0,3.3f+pullBack/2,-5-(pullBack));
 
 			}
 
@@ -54,7 +54,7 @@ public class CameraFllow: MonoBehaviour
 
 	public void SpeedUpEvent(){
 		IntNum = 3;
-		floatNum = 0;
+		pullBack = 0;
 
 	}
 	public void SpeedDownEvent(){

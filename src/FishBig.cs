@@ -25,7 +25,7 @@ public class FishBig : MonoBehaviour
 
     Vector3 targetPosition;
 
-    bool IsBool;
+    bool isHeadingLeft;
     private void Start()
     {
         // The ray origin is a child named "GameObject"; RotateIsblockEvent depends on it.
@@ -36,12 +36,12 @@ public class FishBig : MonoBehaviour
         if(int.Parse(transform.parent.name)%2==0)
         {
             targetPosition=transform.position+new Vector3(-200,0,0);
-            IsBool=true;
+            isHeadingLeft=true;
         }
         else
         {
             targetPosition=transform.position+new Vector3(200,0,0);
-            IsBool=false;
+            isHeadingLeft=false;
         }
     }
     private void Update()
@@ -61,15 +61,15 @@ public class FishBig : MonoBehaviour
     {
         // On passing the target, the target jumps 200 back, so the fish swings between two x
         // values. Starting at x 50 under an even parent, the targets go -150, 50, -150 and so on.
-        if(transform.position.x<=targetPosition.x&&IsBool==true)
+        if(transform.position.x<=targetPosition.x&&isHeadingLeft==true)
         {
             targetPosition+=new Vector3(200,0,0);
-            IsBool=false;
+            isHeadingLeft=false;
         }
-        else if(transform.position.x>=targetPosition.x&&IsBool==false)
+        else if(transform.position.x>=targetPosition.x&&isHeadingLeft==false)
         {
             targetPosition-=new Vector3(200,0,0);
-            IsBool=true;
+            isHeadingLeft=true;
         }
         if (!isblock)
         {
