@@ -145,11 +145,11 @@ public class GameDate : MonoBehaviour
             return y.Total.position.z.CompareTo(x.Total.position.z);
         });
         Vecter3Position.Instance.OBGmanager[7].GetComponent<PanelGame>().DistanceNum = (int)Vecter3Position.Instance.OBGmanager[0].position.z;
-        for (int py = 0; py < intDistance.Count; py++)
+        for (int i = 0; i < intDistance.Count; i++)
         {
-            if (intDistance[py].Name == "PlayerFlay")
+            if (intDistance[i].Name == "PlayerFlay")
             {
-                Vecter3Position.Instance.OBGmanager[7].GetComponent<PanelGame>().RankNum = py + 1;
+                Vecter3Position.Instance.OBGmanager[7].GetComponent<PanelGame>().RankNum = i + 1;
             }
         }
     }

@@ -97,25 +97,25 @@ public class Vecter3Position : MonoBehaviour
     public Vector3 PropEvent(Vector3 goalposition)
     {
         //降落伞的路线
-        for (int oi = 0; oi < PropPosition.Count; oi++)
+        for (int i = 0; i < PropPosition.Count; i++)
         {
             if (PropPosition.Count != 0)
             {
-                if (PropPosition[oi].PropPosition.z <= Instance.OBGmanager[0].position.z)
+                if (PropPosition[i].PropPosition.z <= Instance.OBGmanager[0].position.z)
                 {
-                    PropPosition.Remove(PropPosition[oi]);
-                    oi--;
+                    PropPosition.Remove(PropPosition[i]);
+                    i--;
                     continue;
                 }
             }
 
-            if (PropPosition.Count != 0 && PropPosition[oi].PropPosition.z <= goalposition.z + 500)
+            if (PropPosition.Count != 0 && PropPosition[i].PropPosition.z <= goalposition.z + 500)
             {
-                PropPosition[oi].PropOffset = Math.Abs(PropPosition[oi].PropPosition.x - Instance.OBGmanager[0].position.x);
+                PropPosition[i].PropOffset = Math.Abs(PropPosition[i].PropPosition.x - Instance.OBGmanager[0].position.x);
             }
             else
             {
-                PropPosition[oi].PropOffset = 300f;
+                PropPosition[i].PropOffset = 300f;
             }
         }
         PropPosition.Sort((PropClass m, PropClass n) =>  
@@ -123,11 +123,11 @@ public class Vecter3Position : MonoBehaviour
             return m.PropOffset.CompareTo(n.PropOffset);
         });
         PropTargetPosition.Clear();
-        for (int gt = 0; gt < PropPosition.Count; gt++)
+        for (int i = 0; i < PropPosition.Count; i++)
         {
-            if (PropPosition.Count != 0 && PropPosition[gt].PropOffset <= 30f)
+            if (PropPosition.Count != 0 && PropPosition[i].PropOffset <= 30f)
             {
-                PropTargetPosition.Add(PropPosition[gt]);
+                PropTargetPosition.Add(PropPosition[i]);
             }
         }
         PropTargetPosition.Sort((PropClass m, PropClass n) =>
@@ -135,11 +135,11 @@ public class Vecter3Position : MonoBehaviour
           return m.PropPosition.z.CompareTo(n.PropPosition.z);
       });
         
-        for (int ot = 0; ot < PropTargetPosition.Count; ot++)
+        for (int i = 0; i < PropTargetPosition.Count; i++)
         {
-            if (PropTargetPosition[ot].PropPosition.z >= goalposition.z +50)
+            if (PropTargetPosition[i].PropPosition.z >= goalposition.z +50)
             {
-                return PropTargetPosition[ot].PropPosition;
+                return PropTargetPosition[i].PropPosition;
             }
         }
         return PropPosition.Count != 0 ? PropPosition[0].PropPosition : goalposition;
