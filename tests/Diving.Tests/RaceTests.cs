@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.PostProcessing;
 using Xunit;
 
-/// <summary>Issue 5: the race and the results screen. Seed 34 ends on health, seed 8 on a reef early on.</summary>
+/// <summary>The race and the results screen. Seed 34 ends on health, seed 8 on a reef early on.</summary>
 public class RaceTests : GameTest
 {
     static PanelGame Hud

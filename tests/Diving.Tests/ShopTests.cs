@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: upgrades, skins, the shop and the warnings.</summary>
+/// <summary>Upgrades, skins, the shop and the warnings.</summary>
 public class ShopTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 3: the boot and the start screen, driven as example/ drives them.</summary>
+/// <summary>The boot and the start screen, driven as example/ drives them.</summary>
 public class StartScreenTests : GameTest
 {
     [Fact]
