@@ -298,8 +298,7 @@ public class GameBridge : MonoBehaviour
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
            
-            string language = GetCurrentLanguage();
-            return language;
+            return GetCurrentLanguage();
             
         }
         else

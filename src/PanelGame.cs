@@ -14,8 +14,8 @@ public class PanelGame : MonoBehaviour {
     public int DistanceNum;
     public int RankNum;
 
-    public UnityEngine.Transform ControlRank;
-    public UnityEngine.Transform ControlHealth;
+    public Transform ControlRank;
+    public Transform ControlHealth;
    public float floatControlRank;
    public GameObject TargetObject;
    private Camera worldcamera;
