@@ -114,7 +114,7 @@ public class SpriteSiknGrid : MonoBehaviour
         // OBGmanager[3] is both the click sound source and the parent of the spawned player model.
         Vecter3Position.Instance.OBGmanager[3].GetComponent<AudioSource>().Play();
 
-        Transform T = Vecter3Position.Instance.OBGmanager[3];
+        Transform parentObj = Vecter3Position.Instance.OBGmanager[3];
 
         switch (SiknGridType)
         {
@@ -163,9 +163,9 @@ public class SpriteSiknGrid : MonoBehaviour
                     // Destroy only takes effect at the end of the frame, so childCount stays the
                     // same while this loop runs and every old child is removed. The new player is
                     // added after the loop, so it is kept.
-                    for (int i = 0; i < T.childCount; i++)
+                    for (int i = 0; i < parentObj.childCount; i++)
                     {
-                        Destroy(T.GetChild(i).gameObject);
+                        Destroy(parentObj.GetChild(i).gameObject);
                     }
 
                     // The follower ranking is rebuilt before the new player is spawned, while the
@@ -232,9 +232,9 @@ public class SpriteSiknGrid : MonoBehaviour
                     }
 
                     GameDate.Instance.intDateSkin2 = 200;
-                    for (int i = 0; i < T.childCount; i++)
+                    for (int i = 0; i < parentObj.childCount; i++)
                     {
-                        Destroy(T.GetChild(i).gameObject);
+                        Destroy(parentObj.GetChild(i).gameObject);
                     }
 
                     RestartLoad();
@@ -302,9 +302,9 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     GameDate.Instance.intDateSkin3 = 200;
 
-                    for (int i = 0; i < T.childCount; i++)
+                    for (int i = 0; i < parentObj.childCount; i++)
                     {
-                        Destroy(T.GetChild(i).gameObject);
+                        Destroy(parentObj.GetChild(i).gameObject);
                     }
 
                     RestartLoad();
@@ -370,9 +370,9 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     GameDate.Instance.intDateSkin4 = 200;
 
-                    for (int i = 0; i < T.childCount; i++)
+                    for (int i = 0; i < parentObj.childCount; i++)
                     {
-                        Destroy(T.GetChild(i).gameObject);
+                        Destroy(parentObj.GetChild(i).gameObject);
                     }
 
                     RestartLoad();
@@ -433,9 +433,9 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     GameDate.Instance.intDateSkin5 = 200;
 
-                    for (int i = 0; i < T.childCount; i++)
+                    for (int i = 0; i < parentObj.childCount; i++)
                     {
-                        Destroy(T.GetChild(i).gameObject);
+                        Destroy(parentObj.GetChild(i).gameObject);
                     }
 
                     RestartLoad();
@@ -514,9 +514,9 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     GameDate.Instance.intDateSkin6 = 200;
 
-                    for (int i = 0; i < T.childCount; i++)
+                    for (int i = 0; i < parentObj.childCount; i++)
                     {
-                        Destroy(T.GetChild(i).gameObject);
+                        Destroy(parentObj.GetChild(i).gameObject);
                     }
 
                     RestartLoad();
@@ -589,9 +589,9 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     GameDate.Instance.intDateSkin7 = 200;
 
-                    for (int i = 0; i < T.childCount; i++)
+                    for (int i = 0; i < parentObj.childCount; i++)
                     {
-                        Destroy(T.GetChild(i).gameObject);
+                        Destroy(parentObj.GetChild(i).gameObject);
                     }
 
                     RestartLoad();
@@ -664,9 +664,9 @@ public class SpriteSiknGrid : MonoBehaviour
 
                     GameDate.Instance.intDateSkin8 = 200;
 
-                    for (int i = 0; i < T.childCount; i++)
+                    for (int i = 0; i < parentObj.childCount; i++)
                     {
-                        Destroy(T.GetChild(i).gameObject);
+                        Destroy(parentObj.GetChild(i).gameObject);
                     }
 
                     RestartLoad();
