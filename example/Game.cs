@@ -105,7 +105,7 @@ public static class Game
 
     static void Look(TextWriter output)
     {
-        foreach (GameObject go in Host.Objects.Where(o => o.layer == 5 && o.activeInHierarchy))
+        foreach (GameObject go in Host.Objects.Where(o => o.layer == Scenes.UI && o.activeInHierarchy))
         {
             string path = Host.PathOf(go);
             UILabel label = go.GetComponent<UILabel>();

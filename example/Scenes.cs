@@ -6,9 +6,9 @@ using UnityEngine.PostProcessing;
 
 public static class Scenes
 {
-    const int UI = 5;
+    public const int UI = 5;
     const int Fish = 8;
-    const int Obstacle = 9;
+    public const int Obstacle = 9;
     const int WorldCameras = ~(1 << UI);
 
     public static void Register()

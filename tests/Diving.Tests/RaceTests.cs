@@ -90,7 +90,7 @@ public class RaceTests : GameTest
         StartRace(1);
         Vector3 ahead = V.OBGmanager[0].position + new Vector3(100, 0, 60);
         GameObject rock = new GameObject("Rock");
-        rock.layer = 9;
+        rock.layer = Scenes.Obstacle;
         rock.AddComponent<BoxCollider>().size = new Vector3(20, 100, 20);
         rock.transform.position = ahead + new Vector3(0, 0, 20);
         Transform fish = Object.Instantiate(V.TFish[25].gameObject).transform;
